@@ -19,5 +19,13 @@ namespace SmartRezultate.common
 
             return xml;
         }
+
+        /// <summary>
+        /// Escapes content for XML: &amp;, &lt;, &gt;, " and '. A null content throws.
+        /// </summary>
+        public static string Escape(this string content)
+        {
+            return content.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;").Replace("'", "&apos;");
+        }
     }
 }
