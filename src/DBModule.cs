@@ -1,5 +1,6 @@
 using MySql.Data.MySqlClient;
 using System;
+using System.Configuration;
 using System.Data;
 using System.Windows.Forms;
 
@@ -13,7 +14,7 @@ namespace SmartRezultate.common
     public static class DBModule
     {
         //informatii de conectare la serverul public
-        static string sUsersServer = "203.0.113.10";
+        static string sUsersServer = ConfigurationManager.AppSettings["UsersServer"] ?? "203.0.113.10";
         static string sUsersWebusername = "<USERS_DB_USERNAME>";
         static string sUsersWebpassword = "<USERS_DB_PASSWORD>";
         static string sUsersWebdatabase = "<USERS_DB_NAME>";
@@ -113,7 +114,7 @@ namespace SmartRezultate.common
 
             return sTable;
         }
-        static string webserver = "203.0.113.20";
+        static string webserver = ConfigurationManager.AppSettings["WebServer"] ?? "203.0.113.20";
         static string webusername = "<WEB_DB_USERNAME>";
         static string webpassword = "<WEB_DB_PASSWORD>";
         static string webdatabase = "<WEB_DB_NAME>";

@@ -34,6 +34,12 @@ namespace SmartRezultate.common.Tests
         }
 
         [Fact]
+        public void UsersServer() => ScriptInsertsAndQueryReadsBack(DBModule.ExecuteSmartUserScript, DBModule.ExecuteSmartUserQuery);
+
+        [Fact]
+        public void WebServer() => ScriptInsertsAndQueryReadsBack(DBModule.ExecuteWebScript, DBModule.ExecuteWebQuery);
+
+        [Fact]
         public void ClientDatabase() => ScriptInsertsAndQueryReadsBack(DBModule.ExecuteScript, DBModule.ExecuteQuery);
 
         [Fact]
@@ -45,7 +51,7 @@ namespace SmartRezultate.common.Tests
         [Fact]
         public void ScriptsGiveBackTheServerMessageAndZeroIdOnBadSql()
         {
-            foreach (Script script in new Script[] { DBModule.ExecuteScript, DBModule.ExecuteOwnSmartLabsScript, DBModule.ExecutePartnerSmartLabsScript })
+            foreach (Script script in new Script[] { DBModule.ExecuteSmartUserScript, DBModule.ExecuteWebScript, DBModule.ExecuteScript, DBModule.ExecuteOwnSmartLabsScript, DBModule.ExecutePartnerSmartLabsScript })
             {
                 long lastInsertedId = -1;
                 Assert.Contains("SQL syntax", script("INSERT INTO", out lastInsertedId));
