@@ -60,8 +60,8 @@ namespace SmartRezultate.common
             }
         }
         /// <summary>
-        /// Errors from connecting or running the query are shown in a message box and an empty or
-        /// partly filled table is returned, so callers cannot tell a failure from zero rows.
+        /// Errors from connecting or running the query are shown in a message box and then thrown
+        /// to the caller; the connection is closed either way.
         /// </summary>
         public static DataTable ExecuteSmartUserQuery(string sqlSelect)
         {
@@ -79,18 +79,16 @@ namespace SmartRezultate.common
                 MySqlDataReader reader = sCommand.ExecuteReader();
                 sTable.Load(reader);
                 reader.Close();
-                // On an exception this Close is skipped, leaving the connection to the pool's
-                // cleanup.
-                sconnection.Close();
             }
-            catch (Exception ex) { MessageBox.Show(ex.Message); }
+            catch (Exception ex) { MessageBox.Show(ex.Message); throw; }
+            finally { sconnection.Close(); }
 
             return sTable;
         }
 
         /// <summary>
         /// Same shape as ExecuteSmartUserQuery but against the web publishing database; errors are
-        /// shown in a message box and an empty table comes back.
+        /// shown in a message box and then thrown.
         /// </summary>
         public static DataTable ExecuteWebQuery(string sqlSelect)
         {
@@ -108,9 +106,9 @@ namespace SmartRezultate.common
                 MySqlDataReader reader = sCommand.ExecuteReader();
                 sTable.Load(reader);
                 reader.Close();
-                sconnection.Close();
             }
-            catch (Exception ex) { MessageBox.Show(ex.Message); }
+            catch (Exception ex) { MessageBox.Show(ex.Message); throw; }
+            finally { sconnection.Close(); }
 
             return sTable;
         }
@@ -154,7 +152,7 @@ namespace SmartRezultate.common
             }
         }
         /// <summary>
-        /// Unlike the two queries above, nothing is caught here: connection and SQL errors reach
+        /// Unlike the two queries above, no message box is shown: connection and SQL errors reach
         /// the caller. Requires DBdataManager.databaseconnect to be set beforehand, otherwise
         /// reading Host throws NullReferenceException.
         /// </summary>
@@ -175,12 +173,18 @@ namespace SmartRezultate.common
             // DateTime.MinValue, which is needed because loading them would otherwise throw.
             sconnection.ConnectionString = "server=" + dbserver + ";user id=" + dbusername + ";password=" + dbpassword + ";database=" + dbdatabase+"; Allow User Variables=True; convert zero datetime=True";
             sconnection.Open();
-            sCommand.Connection = sconnection;
-            sCommand.CommandText = sqlSelect;
-            reader = sCommand.ExecuteReader();
-            sTable.Load(reader);
-            reader.Close();
-            sconnection.Close();
+            try
+            {
+                sCommand.Connection = sconnection;
+                sCommand.CommandText = sqlSelect;
+                reader = sCommand.ExecuteReader();
+                sTable.Load(reader);
+                reader.Close();
+            }
+            finally
+            {
+                sconnection.Close();
+            }
             return sTable;
         }
 
@@ -279,12 +283,18 @@ namespace SmartRezultate.common
 
             sconnection.ConnectionString = "server=" + dbserver + ";user id=" + dbusername + ";password=" + dbpassword + ";database=" + dbdatabase+ "; Allow User Variables=True";
             sconnection.Open();
-            sCommand.Connection = sconnection;
-            sCommand.CommandText = sqlSelect;
-            reader = sCommand.ExecuteReader();
-            sTable.Load(reader);
-            reader.Close();
-            sconnection.Close();
+            try
+            {
+                sCommand.Connection = sconnection;
+                sCommand.CommandText = sqlSelect;
+                reader = sCommand.ExecuteReader();
+                sTable.Load(reader);
+                reader.Close();
+            }
+            finally
+            {
+                sconnection.Close();
+            }
             return sTable;
         }
         public static string ExecutePartnerSmartLabsScript(string sqlScript)
@@ -345,12 +355,18 @@ namespace SmartRezultate.common
 
             sconnection.ConnectionString = "server=" + dbserver + ";user id=" + dbusername + ";password=" + dbpassword + ";database=" + dbdatabase + "; Allow User Variables=True";
             sconnection.Open();
-            sCommand.Connection = sconnection;
-            sCommand.CommandText = sqlSelect;
-            reader = sCommand.ExecuteReader();
-            sTable.Load(reader);
-            reader.Close();
-            sconnection.Close();
+            try
+            {
+                sCommand.Connection = sconnection;
+                sCommand.CommandText = sqlSelect;
+                reader = sCommand.ExecuteReader();
+                sTable.Load(reader);
+                reader.Close();
+            }
+            finally
+            {
+                sconnection.Close();
+            }
             return sTable;
         }
     }
