@@ -68,7 +68,6 @@ namespace SmartRezultate.common
             MySqlConnection sconnection = new MySqlConnection();
             MySqlCommand sCommand = new MySqlCommand();
             DataTable sTable = new DataTable();
-            MySqlDataAdapter sAdapter = new MySqlDataAdapter();
             try
             {
                 sconnection.ConnectionString = "server=" + sUsersServer + ";user id=" + sUsersWebusername + ";password=" + sUsersWebpassword + ";database=" + sUsersWebdatabase;
@@ -95,7 +94,6 @@ namespace SmartRezultate.common
             MySqlConnection sconnection = new MySqlConnection();
             MySqlCommand sCommand = new MySqlCommand();
             DataTable sTable = new DataTable();
-            MySqlDataAdapter sAdapter = new MySqlDataAdapter();
             try
             {
                 sconnection.ConnectionString = "server=" + webserver + ";user id=" + webusername + ";password=" + webpassword + ";database=" + webdatabase;
@@ -161,7 +159,6 @@ namespace SmartRezultate.common
             MySqlConnection sconnection = new MySqlConnection();
             MySqlCommand sCommand = new MySqlCommand();
             DataTable sTable = new DataTable();
-            MySqlDataAdapter sAdapter = new MySqlDataAdapter();
             MySqlDataReader reader;
             string dbserver = DBdataManager.databaseconnect.Host;
             string dbusername = DBdataManager.databaseconnect.UserName;
@@ -278,7 +275,6 @@ namespace SmartRezultate.common
             MySqlConnection sconnection = new MySqlConnection();
             MySqlCommand sCommand = new MySqlCommand();
             DataTable sTable = new DataTable();
-            MySqlDataAdapter sAdapter = new MySqlDataAdapter();
             MySqlDataReader reader;
 
             sconnection.ConnectionString = "server=" + dbserver + ";user id=" + dbusername + ";password=" + dbpassword + ";database=" + dbdatabase+ "; Allow User Variables=True";
@@ -350,7 +346,6 @@ namespace SmartRezultate.common
             MySqlConnection sconnection = new MySqlConnection();
             MySqlCommand sCommand = new MySqlCommand();
             DataTable sTable = new DataTable();
-            MySqlDataAdapter sAdapter = new MySqlDataAdapter();
             MySqlDataReader reader;
 
             sconnection.ConnectionString = "server=" + dbserver + ";user id=" + dbusername + ";password=" + dbpassword + ";database=" + dbdatabase + "; Allow User Variables=True";
