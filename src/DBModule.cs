@@ -24,8 +24,7 @@ namespace SmartRezultate.common
         public static string ExecuteSmartUserScript(string sqlScript)
         {
             long lastInsertedId;
-            string errmsg = ExecuteSmartUserScript(sqlScript, out lastInsertedId);
-            return errmsg;
+            return ExecuteSmartUserScript(sqlScript, out lastInsertedId);
         }
         /// <summary>
         /// Returns null on success and the exception message on failure, with lastInsertedId set to
@@ -117,8 +116,7 @@ namespace SmartRezultate.common
         public static string ExecuteWebScript(string sqlScript)
         {
             long lastInsertedId;
-            string errmsg = ExecuteWebScript(sqlScript, out lastInsertedId);
-            return errmsg;
+            return ExecuteWebScript(sqlScript, out lastInsertedId);
         }
         /// <summary>
         /// Same contract as ExecuteSmartUserScript, against the web publishing database: null on
@@ -188,8 +186,7 @@ namespace SmartRezultate.common
         public static string ExecuteScript(string sqlScript)
         {
             long lastInsertedId;
-            string errmsg = ExecuteScript(sqlScript, out lastInsertedId);
-            return errmsg;
+            return ExecuteScript(sqlScript, out lastInsertedId);
         }
         public static string ExecuteScript(string sqlScript, out long lastInsertedId)
         {
@@ -224,8 +221,7 @@ namespace SmartRezultate.common
         public static string ExecuteOwnSmartLabsScript(string sqlScript)
         {
             long lastInsertedId;
-            string errmsg = ExecuteOwnSmartLabsScript(sqlScript, out lastInsertedId);
-            return errmsg;
+            return ExecuteOwnSmartLabsScript(sqlScript, out lastInsertedId);
         }
         /// <summary>
         /// Requires OwnDBdataManager.databaseconnect to be set. Returns null or the error text;
@@ -296,8 +292,7 @@ namespace SmartRezultate.common
         public static string ExecutePartnerSmartLabsScript(string sqlScript)
         {
             long lastInsertedId;
-            string errmsg = ExecutePartnerSmartLabsScript(sqlScript, out lastInsertedId);
-            return errmsg;
+            return ExecutePartnerSmartLabsScript(sqlScript, out lastInsertedId);
         }
         /// <summary>
         /// Requires PartnerDBdataManager.databaseconnect to be set. Returns null or the error text;
