@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 
 namespace SmartRezultate.common
 {
@@ -12,7 +11,7 @@ namespace SmartRezultate.common
         public static void SaveFile()
         {
             // CommonApplicationData is shared by all Windows users, usually under ProgramData.
-            string targetDirectoryPath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData).ToString() + "/SmartRezultate";
+            string targetDirectoryPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/SmartRezultate";
             string setFilePath = targetDirectoryPath + "/settings.ini";
 
 
@@ -45,7 +44,7 @@ namespace SmartRezultate.common
                 OutputFile.WriteLine(crRDATA);
                 OutputFile.WriteLine(crUDATA);
 
-            };
+            }
 
 
         }
