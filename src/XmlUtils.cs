@@ -14,7 +14,7 @@ namespace SmartRezultate.common
         /// </summary>
         public static string GenerateXmlRow(int tabNumber, string tag, string content)
         {
-            var xml = $"{string.Concat(Enumerable.Repeat("\t", tabNumber))}";
+            var xml = string.Concat(Enumerable.Repeat("\t", tabNumber));
             xml += $"<{tag}>{content.Escape()}</{tag}>";
 
             return xml;
